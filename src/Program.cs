@@ -1,12 +1,14 @@
 using System;
 using System.Windows.Forms;
 using System.Threading;
+using System.IO;
 
 namespace vmount
 {
     static class Program
     {
         static Mutex runOnce;
+        static FileStream runOnceLock;
 
         /// <summary>
         /// The main entry point for the application.
@@ -31,6 +33,10 @@ namespace vmount
                 runOnce = new Mutex(true, "vmmountApp", out result);
                 if (!result)
                     return;
+                // Mono keeps a named mutex inside its own process; a lock on a file is seen by
+                // every process, and a second lock throws IOException.
+                runOnceLock = new FileStream(Path.Combine(Path.GetTempPath(), "vmmountApp.lock"), FileMode.OpenOrCreate);
+                runOnceLock.Lock(0, 1);
             }
             catch (System.SystemException)
             {

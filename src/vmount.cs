@@ -35,6 +35,9 @@ namespace vmount
 		}
 		private void toolStripMenuItem1_Click(object sender, EventArgs e)
 		{
+			// Mono ignores Close() on a disabled form, and its exit hangs on a tray icon still shown.
+			Enabled = true;
+			VMnotifyIcon.Visible = false;
 			Close(); // exit application
 		}
 
