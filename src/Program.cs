@@ -13,7 +13,7 @@ namespace vmount
         /// <summary>
         /// The main entry point for the application.
         /// </summary>
-        [MTAThread]
+        [STAThread]
         static void Main(string[] args)
         {
             // Command-line images are mounted before the single-instance check, so a second launch

@@ -70,10 +70,10 @@ namespace vmount
          switch (cmd)
          {
             case vmCMD.VM_MOUNT:
-               proc.StartInfo.Arguments = "/d /f " + drive;
+               proc.StartInfo.Arguments = drive;
                break;
             case vmCMD.VM_DISMOUNT:
-               proc.StartInfo.Arguments = drive;
+               proc.StartInfo.Arguments = "/d /f " + drive;
                break;
             case vmCMD.VM_REFRESH:
                break;

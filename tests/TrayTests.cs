@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
 using vmount.Properties;
@@ -11,10 +12,14 @@ namespace vmount.Tests
 	[TestFixture]
 	public class TrayTests
 	{
-		// Each test starts as a first run: no saved settings.
+		static string tool = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vmware-mount.exe");
+		static string disks = Path.Combine(Path.GetTempPath(), "vmount-tests");
+
+		// Each test starts as a first run: no saved settings, no mapped drives.
 		[SetUp]
 		public void ForgetSettings()
 		{
+			File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vmware-mount.mappings"));
 			// Mono keeps the test domain's user.config in a folder of its own naming.
 			string data = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 			foreach (string dir in Directory.GetDirectories(data, "test-domain-vmount.Tests*", SearchOption.AllDirectories))
@@ -27,17 +32,46 @@ namespace vmount.Tests
 			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
-		// Pumps messages until the background refresh has handed its drives to the menu.
+		static string Disk(string name)
+		{
+			Directory.CreateDirectory(disks);
+			File.WriteAllText(Path.Combine(disks, name), "");
+			return Path.Combine(disks, name);
+		}
+
+		// Pumps messages until done, as the tray program's message loop would.
+		static void Pump(Func<bool> done, string what)
+		{
+			for (int i = 0; i < 200 && !done(); i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(25);
+			}
+			Assert.IsTrue(done(), what);
+		}
+
+		// Waits until the first background refresh has handed its drives to the menu.
 		static ContextMenuStrip WaitForMenu(FormMain form)
 		{
 			ContextMenuStrip menu = Field<ContextMenuStrip>(form, "VMcontextMenuStrip");
-			for (int i = 0; i < 200 && menu.Items["cvmwarevmdk"] != null; i++)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(25);
-			}
-			Assert.IsNull(menu.Items["cvmwarevmdk"], "the drive list was never refreshed");
+			Pump(() => menu.Items["cvmwarevmdk"] == null, "the drive list was never refreshed");
 			return menu;
+		}
+
+		// What Windows sends on a drive's arrival or removal.
+		static void DeviceChange(FormMain form, int action)
+		{
+			Message m = Message.Create(form.Handle, 0x0219, (IntPtr)action, IntPtr.Zero);
+			typeof(FormMain).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { m });
+		}
+
+		static string[] Texts(ToolStripItemCollection items)
+		{
+			System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+			foreach (ToolStripItem item in items)
+				if (item.Available)
+					texts.Add(item.Text);
+			return texts.ToArray();
 		}
 
 		[Test]
@@ -46,10 +80,7 @@ namespace vmount.Tests
 			using (FormMain form = new FormMain())
 			{
 				ContextMenuStrip menu = WaitForMenu(form);
-				string[] texts = new string[menu.Items.Count];
-				for (int i = 0; i < texts.Length; i++)
-					texts[i] = menu.Items[i].Text;
-				CollectionAssert.AreEqual(new string[] { "Recent &Volumes", "&Mount...", "", "View &Log", "&Settings", "", "www.toolvendor.example", "E&xit" }, texts);
+				CollectionAssert.AreEqual(new string[] { "Recent &Volumes", "&Mount...", "", "View &Log", "&Settings", "", "www.toolvendor.example", "E&xit" }, Texts(menu.Items));
 				Assert.IsNotNull(Field<NotifyIcon>(form, "VMnotifyIcon").Icon);
 				Assert.IsNotNull(menu.Items["newToolStripMenuItem"].Image);
 			}
@@ -59,10 +90,95 @@ namespace vmount.Tests
 		}
 
 		[Test]
+		public void LoadFindsTheToolThroughTheRegistry()
+		{
+			const string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\VMware, Inc.\VMware Server";
+			Microsoft.Win32.Registry.SetValue(key, "InstallPath", AppDomain.CurrentDomain.BaseDirectory);
+			try
+			{
+				using (FormMain form = new FormMain())
+					form.Show();
+				Assert.AreEqual(tool, Settings.Default.vmware_mount);
+			}
+			finally
+			{
+				Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\VMware, Inc.");
+			}
+		}
+
+		[Test]
+		public void MountsAtTheBaseDriveAndDismounts()
+		{
+			Settings.Default.vmware_mount = tool;
+			vmmount vm = new vmmount();
+			string a = Disk("a.vmdk"), b = Disk("b c.vmdk");
+			Assert.IsTrue(vm.VmDriveMount(a));
+			Settings.Default.base_drive = "K";
+			Assert.IsTrue(vm.VmDriveMount(b));
+			Assert.IsFalse(vm.VmDriveMount(Path.Combine(disks, "missing.vmdk")));
+			Assert.IsTrue(vm.VmDrivesEnum());
+			CollectionAssert.AreEqual(new string[] { @"F:\      " + a, @"K:\      " + b }, vm.VmDrives);
+
+			Assert.IsTrue(vm.VmDriveDismount(@"F:\      " + a));
+			Assert.IsFalse(vm.VmDriveDismount("F:"));
+			vm.VmDrivesEnum();
+			CollectionAssert.AreEqual(new string[] { @"K:\      " + b }, vm.VmDrives);
+		}
+
+		[Test]
+		public void CommandLineMountsWhileAnotherInstanceRuns()
+		{
+			Settings.Default.vmware_mount = tool;
+			string a = Disk("a.vmdk");
+			File.Delete(FormMain.GetLogName());
+			using (new Mutex(true, "vmmountApp"))
+				typeof(FormMain).Assembly.GetType("vmount.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] { a } });
+			vmmount vm = new vmmount();
+			vm.VmDrivesEnum();
+			CollectionAssert.AreEqual(new string[] { @"F:\      " + a }, vm.VmDrives);
+			// Every call of the tool is logged.
+			StringAssert.Contains("> " + tool + " F: \"" + a + "\" /y\r\n< mapped ", File.ReadAllText(FormMain.GetLogName()));
+		}
+
+		[Test]
+		public void TrayMenuFollowsMountsAndRecentVolumes()
+		{
+			Settings.Default.vmware_mount = tool;
+			string a = Disk("a.vmdk");
+			char sep = (char)8;
+			string stored = "";
+			for (int i = 1; i <= 8; i++)
+				stored += "/r/" + i + ".vmdk" + sep + (i == 1 ? a.ToUpper() + sep : "");
+			Settings.Default.RecentVOLS = stored;
+			using (FormMain form = new FormMain())
+			{
+				ContextMenuStrip menu = WaitForMenu(form);
+				ToolStripMenuItem recent = (ToolStripMenuItem)menu.Items["recentToolStripMenuItem"];
+				new vmmount().VmDriveMount(a);
+				DeviceChange(form, 0x8000);
+				Pump(() => menu.Items[0].Text == @"F:\      " + a, "the mounted drive is not listed");
+
+				// Newest first, at most 8, the stored copy in other case dropped, the mounted one disabled.
+				CollectionAssert.AreEqual(new string[] { a, "/r/1.vmdk", "/r/2.vmdk", "/r/3.vmdk", "/r/4.vmdk", "/r/5.vmdk", "/r/6.vmdk", "/r/7.vmdk" }, Texts(recent.DropDownItems));
+				Assert.IsFalse(recent.DropDownItems[1].Enabled);
+				Assert.IsTrue(recent.DropDownItems[2].Enabled);
+
+				menu.Items[0].PerformClick();
+				DeviceChange(form, 0x8004);
+				Pump(() => menu.Items[0] == recent, "the dismounted drive is still listed");
+				Assert.IsTrue(recent.DropDownItems[1].Enabled);
+
+				recent.DropDownItems[1].PerformClick();
+				DeviceChange(form, 0x8000);
+				Pump(() => menu.Items[0].Text == @"F:\      " + a, "the recent volume was not mounted again");
+			}
+		}
+
+		[Test]
 		public void ExitEndsTheProgram()
 		{
 			FormMain form = new FormMain();
-			Timer timer = new Timer();
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 1000;
 			int ticks = 0;
 			// The first tick clicks Exit; a second one, reached only if the loop still runs, ends it.
