@@ -22,6 +22,7 @@ namespace vmount.Tests
 			File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vmware-mount.mappings"));
 			// Mono keeps the test domain's user.config in a folder of its own naming.
 			string data = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+			Directory.CreateDirectory(data);
 			foreach (string dir in Directory.GetDirectories(data, "test-domain-vmount.Tests*", SearchOption.AllDirectories))
 				Directory.Delete(dir, true);
 			Settings.Default.Reload();
