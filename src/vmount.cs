@@ -65,12 +65,15 @@ namespace vmount
 		private void RefreshVmDrives()
 		{
             // MaxWait is both the number of checks and the sleep in milliseconds, so this waits up
-            // to 100 × 100 ms = 10 s. If the worker is still busy after that, this refresh is
-            // skipped.
+            // to 100 × 100 ms = 10 s, handling messages so that the worker can hand on its result.
+            // If the worker is still busy after that, this refresh is skipped.
             for (int i = 0; i < MaxWait; i++)
             {
                 if (VMbackgroundWorker.IsBusy)
+                {
+                    Application.DoEvents();
                     Thread.Sleep(MaxWait);
+                }
             }
             if (VMbackgroundWorker.IsBusy)
                 return;

@@ -151,12 +151,16 @@ namespace vmount.Tests
 			for (int i = 1; i <= 8; i++)
 				stored += "/r/" + i + ".vmdk" + sep + (i == 1 ? a.ToUpper() + sep : "");
 			Settings.Default.RecentVOLS = stored;
+			File.Delete(FormMain.GetLogName());
 			using (FormMain form = new FormMain())
 			{
-				ContextMenuStrip menu = WaitForMenu(form);
-				ToolStripMenuItem recent = (ToolStripMenuItem)menu.Items["recentToolStripMenuItem"];
+				// The drive arrives once the first refresh has listed none, before it is handed on.
+				for (int i = 0; i < 200 && !File.Exists(FormMain.GetLogName()); i++)
+					Thread.Sleep(25);
 				new vmmount().VmDriveMount(a);
 				DeviceChange(form, 0x8000);
+				ContextMenuStrip menu = WaitForMenu(form);
+				ToolStripMenuItem recent = (ToolStripMenuItem)menu.Items["recentToolStripMenuItem"];
 				Pump(() => menu.Items[0].Text == @"F:\      " + a, "the mounted drive is not listed");
 
 				// Newest first, at most 8, the stored copy in other case dropped, the mounted one disabled.
