@@ -125,8 +125,16 @@ namespace vmount
             sw.WriteLine(log);
             sw.Close();
          }
-         catch (System.SystemException)
+         catch (System.SystemException ex)
          {
+            // The call and the cause of its failure are still logged, where the log can be written.
+            try
+            {
+               File.AppendAllText(FormMain.GetLogName(), log + "! " + ex.Message + "\r\n" + Environment.NewLine);
+            }
+            catch (System.SystemException)
+            {
+            }
          }
 
          // Returns false if starting, reading or logging throws, even after the command ran.
