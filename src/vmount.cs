@@ -291,14 +291,15 @@ namespace vmount
             // the tool is missing.
             if (bVMvalid) return;
 
+			// Cleared before the picker opens, even if it is cancelled, so later balloon clicks,
+			// also those while the picker is open, do nothing.
+			bVMvalid=true;
 			if (VMToolopenFileDialog.ShowDialog() == DialogResult.OK)
 	        {
 				vmount.Properties.Settings.Default.vmware_mount=VMToolopenFileDialog.FileName;
 				vmount.Properties.Settings.Default.Save();
 				RefreshVmDrives();
 	        }
-			// Cleared even on cancel, so later balloon clicks do nothing.
-			bVMvalid=true;
 		}
 
 		private void settingsToolStripMenuItem_Click(object sender, EventArgs e)

@@ -91,7 +91,7 @@ namespace vmount.Tests
 		}
 
 		[Test]
-		public void LoadFindsTheToolThroughTheRegistry()
+		public void LoadFindsTheToolOrAsksForIt()
 		{
 			const string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\VMware, Inc.\VMware Server";
 			Microsoft.Win32.Registry.SetValue(key, "InstallPath", AppDomain.CurrentDomain.BaseDirectory);
@@ -104,6 +104,34 @@ namespace vmount.Tests
 			finally
 			{
 				Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\VMware, Inc.");
+			}
+
+			// With no tool, not even in the working folder, the warning balloon stays while its picker is open; a second click on it opens no second picker.
+			Settings.Default.vmware_mount = "";
+			string folder = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = Path.GetTempPath();
+			using (FormMain form = new FormMain())
+			{
+				form.Show();
+				MethodInfo click = typeof(FormMain).GetMethod("VMnotifyIcon_BalloonTipClicked", BindingFlags.NonPublic | BindingFlags.Instance);
+				Exception second = null;
+				System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+				timer.Interval = 500;
+				timer.Tick += delegate
+				{
+					timer.Stop();
+					try { click.Invoke(form, new object[] { null, EventArgs.Empty }); }
+					catch (TargetInvocationException e) { second = e.InnerException; }
+					Form[] open = new Form[Application.OpenForms.Count];
+					((System.Collections.ICollection)Application.OpenForms).CopyTo(open, 0);
+					foreach (Form picker in open)
+						if (picker != form)
+							picker.Close();
+				};
+				timer.Start();
+				click.Invoke(form, new object[] { null, EventArgs.Empty });
+				Environment.CurrentDirectory = folder;
+				Assert.IsNull(second);
 			}
 		}
 
