@@ -106,7 +106,8 @@ namespace vmount.Tests
 				Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\VMware, Inc.");
 			}
 
-			// With no tool, not even in the working folder, the warning balloon stays while its picker is open; a second click on it opens no second picker.
+			// With no tool, not even in the working folder, the warning balloon shows; it stays while
+			// its picker is open, and a second click on it opens no second picker.
 			Settings.Default.vmware_mount = "";
 			string folder = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = Path.GetTempPath();
