@@ -9,7 +9,7 @@ namespace vmount
 
         private System.Windows.Forms.NotifyIcon VMnotifyIcon;
         private System.Windows.Forms.ContextMenuStrip VMcontextMenuStrip;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem cvmwarevmdk;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem newToolStripMenuItem;
@@ -55,7 +55,7 @@ namespace vmount
             this.settingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.VMbackgroundWorker = new System.ComponentModel.BackgroundWorker();
             this.VMopenFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.VMToolopenFileDialog = new System.Windows.Forms.OpenFileDialog();
@@ -85,7 +85,7 @@ namespace vmount
             this.settingsToolStripMenuItem,
             this.toolStripSeparator2,
             this.aboutToolStripMenuItem,
-            this.toolStripMenuItem1});
+            this.exitToolStripMenuItem});
             this.VMcontextMenuStrip.Name = "contextMenuStrip1";
             this.VMcontextMenuStrip.Size = new System.Drawing.Size(182, 206);
             this.VMcontextMenuStrip.Text = "Menu";
@@ -149,12 +149,12 @@ namespace vmount
             this.aboutToolStripMenuItem.ToolTipText = "Online help and latest version information";
             this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
-            // toolStripMenuItem1
+            // exitToolStripMenuItem
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(181, 24);
-            this.toolStripMenuItem1.Text = "E&xit";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
+            this.exitToolStripMenuItem.Size = new System.Drawing.Size(181, 24);
+            this.exitToolStripMenuItem.Text = "E&xit";
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             // 
             // VMbackgroundWorker
             // 

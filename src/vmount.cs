@@ -33,7 +33,7 @@ namespace vmount
 			InitializeComponent();
 			RefreshVmDrives();
 		}
-		private void toolStripMenuItem1_Click(object sender, EventArgs e)
+		private void exitToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			// Mono ignores Close() on a disabled form, and its exit hangs on a tray icon still shown.
 			Enabled = true;

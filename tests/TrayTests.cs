@@ -219,7 +219,7 @@ namespace vmount.Tests
 			timer.Tick += delegate
 			{
 				if (ticks++ == 0)
-					Field<ContextMenuStrip>(form, "VMcontextMenuStrip").Items["toolStripMenuItem1"].PerformClick();
+					Field<ContextMenuStrip>(form, "VMcontextMenuStrip").Items["exitToolStripMenuItem"].PerformClick();
 				else
 					Application.ExitThread();
 			};
