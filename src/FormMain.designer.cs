@@ -12,7 +12,7 @@ namespace vmount
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem cvmwarevmdk;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        private System.Windows.Forms.ToolStripMenuItem newToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem mountToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem settingsToolStripMenuItem;
         private System.ComponentModel.BackgroundWorker VMbackgroundWorker;
         private System.Windows.Forms.OpenFileDialog VMopenFileDialog;
@@ -49,7 +49,7 @@ namespace vmount
             this.VMnotifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
             this.VMcontextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.cvmwarevmdk = new System.Windows.Forms.ToolStripMenuItem();
-            this.newToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mountToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.viewLogToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.settingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -79,7 +79,7 @@ namespace vmount
             this.VMcontextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.cvmwarevmdk,
             this.recentToolStripMenuItem,
-            this.newToolStripMenuItem,
+            this.mountToolStripMenuItem,
             this.toolStripSeparator1,
             this.viewLogToolStripMenuItem,
             this.settingsToolStripMenuItem,
@@ -100,14 +100,14 @@ namespace vmount
             this.cvmwarevmdk.Tag = "REMOVABLE";
             this.cvmwarevmdk.Text = "C:\\vmware\\1.vmdk";
             // 
-            // newToolStripMenuItem
+            // mountToolStripMenuItem
             // 
-            this.newToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("newToolStripMenuItem.Image")));
-            this.newToolStripMenuItem.Name = "newToolStripMenuItem";
-            this.newToolStripMenuItem.Size = new System.Drawing.Size(181, 24);
-            this.newToolStripMenuItem.Text = "&Mount...";
-            this.newToolStripMenuItem.ToolTipText = "mount a virtual disk";
-            this.newToolStripMenuItem.Click += new System.EventHandler(this.newToolStripMenuItem_Click);
+            this.mountToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("mountToolStripMenuItem.Image")));
+            this.mountToolStripMenuItem.Name = "mountToolStripMenuItem";
+            this.mountToolStripMenuItem.Size = new System.Drawing.Size(181, 24);
+            this.mountToolStripMenuItem.Text = "&Mount...";
+            this.mountToolStripMenuItem.ToolTipText = "mount a virtual disk";
+            this.mountToolStripMenuItem.Click += new System.EventHandler(this.mountToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
             // 

@@ -189,7 +189,7 @@ namespace vmount
 			vmount.Properties.Settings.Default.Save();
 
 			ToolStripMenuItem none=(ToolStripMenuItem)rv.DropDownItems["noneToolStripMenuItem"];
-			none.Image=VMcontextMenuStrip.Items["newToolStripMenuItem"].Image;
+			none.Image=VMcontextMenuStrip.Items["mountToolStripMenuItem"].Image;
 			for(i=0;i<ar.Count;i++)
 			{
 				string d=(string)ar[i];
@@ -229,7 +229,7 @@ namespace vmount
 			vm.VmDriveDismount(sender.ToString());
 		}
 
-		private void newToolStripMenuItem_Click(object sender, EventArgs e)
+		private void mountToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			if (VMopenFileDialog.ShowDialog() == DialogResult.OK)
 	        {

@@ -83,7 +83,7 @@ namespace vmount.Tests
 				ContextMenuStrip menu = WaitForMenu(form);
 				CollectionAssert.AreEqual(new string[] { "Recent &Volumes", "&Mount...", "", "View &Log", "&Settings", "", "www.toolvendor.example", "E&xit" }, Texts(menu.Items));
 				Assert.IsNotNull(Field<NotifyIcon>(form, "VMnotifyIcon").Icon);
-				Assert.IsNotNull(menu.Items["newToolStripMenuItem"].Image);
+				Assert.IsNotNull(menu.Items["mountToolStripMenuItem"].Image);
 			}
 			// The refresh saved the settings; those still at their defaults keep them.
 			Settings.Default.Reload();
