@@ -10,7 +10,7 @@ namespace vmount
         private System.Windows.Forms.NotifyIcon VMnotifyIcon;
         private System.Windows.Forms.ContextMenuStrip VMcontextMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem cvmwarevmdk;
+        private System.Windows.Forms.ToolStripMenuItem driveToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem mountToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem settingsToolStripMenuItem;
@@ -48,7 +48,7 @@ namespace vmount
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormMain));
             this.VMnotifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
             this.VMcontextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.cvmwarevmdk = new System.Windows.Forms.ToolStripMenuItem();
+            this.driveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mountToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.viewLogToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -77,7 +77,7 @@ namespace vmount
             // VMcontextMenuStrip
             // 
             this.VMcontextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.cvmwarevmdk,
+            this.driveToolStripMenuItem,
             this.recentToolStripMenuItem,
             this.mountToolStripMenuItem,
             this.toolStripSeparator1,
@@ -91,14 +91,14 @@ namespace vmount
             this.VMcontextMenuStrip.Text = "Menu";
             this.VMcontextMenuStrip.Opening += new System.ComponentModel.CancelEventHandler(this.VMcontextMenuStrip_Opening);
             // 
-            // cvmwarevmdk
+            // driveToolStripMenuItem
             // 
-            this.cvmwarevmdk.Image = global::vmount.Properties.Resources.Delete;
-            this.cvmwarevmdk.ImageTransparentColor = System.Drawing.Color.White;
-            this.cvmwarevmdk.Name = "cvmwarevmdk";
-            this.cvmwarevmdk.Size = new System.Drawing.Size(181, 24);
-            this.cvmwarevmdk.Tag = "REMOVABLE";
-            this.cvmwarevmdk.Text = "C:\\vmware\\1.vmdk";
+            this.driveToolStripMenuItem.Image = global::vmount.Properties.Resources.Delete;
+            this.driveToolStripMenuItem.ImageTransparentColor = System.Drawing.Color.White;
+            this.driveToolStripMenuItem.Name = "driveToolStripMenuItem";
+            this.driveToolStripMenuItem.Size = new System.Drawing.Size(181, 24);
+            this.driveToolStripMenuItem.Tag = "REMOVABLE";
+            this.driveToolStripMenuItem.Text = "C:\\vmware\\1.vmdk";
             // 
             // mountToolStripMenuItem
             // 

@@ -115,7 +115,7 @@ namespace vmount
                 drive = new ToolStripMenuItem((string)vm.VmDrives[i]);
                 drive.Tag = "REMOVABLE";
                 drive.ToolTipText = "delete the mapping to the virtual drive volume";
-                drive.Click += new System.EventHandler(this.cvmwarevmdk_Click);
+                drive.Click += new System.EventHandler(this.driveToolStripMenuItem_Click);
 
                 drive.Image = vmount.Properties.Resources.Delete;
                 drive.ImageTransparentColor = System.Drawing.Color.White;
@@ -223,7 +223,7 @@ namespace vmount
             }
 		}
 
-		private void cvmwarevmdk_Click(object sender, EventArgs e)
+		private void driveToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			// A menu item's ToString returns its Text, so the drive's full menu text is passed on.
 			vm.VmDriveDismount(sender.ToString());

@@ -55,7 +55,7 @@ namespace vmount.Tests
 		static ContextMenuStrip WaitForMenu(FormMain form)
 		{
 			ContextMenuStrip menu = Field<ContextMenuStrip>(form, "VMcontextMenuStrip");
-			Pump(() => menu.Items["cvmwarevmdk"] == null, "the drive list was never refreshed");
+			Pump(() => menu.Items["driveToolStripMenuItem"] == null, "the drive list was never refreshed");
 			return menu;
 		}
 
