@@ -21,8 +21,8 @@ namespace vmount
             if (args.Length > 0)
             {
                 vmmount vm = new vmmount();
-                foreach (string drv in args)
-                    vm.VmDriveMount(drv);
+                foreach (string path in args)
+                    vm.VmDriveMount(path);
             }
 
             try

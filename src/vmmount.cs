@@ -30,7 +30,7 @@ namespace vmount
          return vmCmd(drvID, vmCMD.VM_DISMOUNT);
       }
       
-      public bool VmDriveMount(string drive)
+      public bool VmDriveMount(string path)
       {
          DriveInfo[] dri = DriveInfo.GetDrives();
          char drv;
@@ -51,10 +51,10 @@ namespace vmount
 
          // Quotes are stripped so the path cannot close the quoted argument early. A null path
          // passes through and yields an empty quoted argument.
-         string safeDrive = drive == null ? drive : drive.Replace("\"", "");
+         string safePath = path == null ? path : path.Replace("\"", "");
 
          // Example: free letter F and path C:\vm\disk.vmdk give F: "C:\vm\disk.vmdk" /y.
-         return vmCmd(drv.ToString() + @": """ + safeDrive + @""" /y", vmCMD.VM_MOUNT);
+         return vmCmd(drv.ToString() + @": """ + safePath + @""" /y", vmCMD.VM_MOUNT);
       }
 
       private bool vmCmd(string drive, vmCMD cmd)
