@@ -51,7 +51,7 @@ namespace vmount
 
 		protected override void WndProc(ref Message m)
 		{
-			if (m.Msg == (int)0x0219) // WM_DEVICECHANGE
+			if (m.Msg == 0x0219) // WM_DEVICECHANGE
 			{
 				int id = (int)m.WParam;
 				if(id==(int)DbtActions.DBT_DEVICEARRIVAL || id==(int)DbtActions.DBT_DEVICEREMOVECOMPLETE)
@@ -305,8 +305,7 @@ namespace vmount
 		private void settingsToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			SettingsForm sf = new SettingsForm();
-			DialogResult dr = sf.ShowDialog();
-			if(dr==DialogResult.OK)
+			if(sf.ShowDialog()==DialogResult.OK)
 				RefreshVmDrives();
 		}
 
