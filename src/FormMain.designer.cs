@@ -86,7 +86,7 @@ namespace vmount
             this.toolStripSeparator2,
             this.aboutToolStripMenuItem,
             this.exitToolStripMenuItem});
-            this.VMcontextMenuStrip.Name = "contextMenuStrip1";
+            this.VMcontextMenuStrip.Name = "VMcontextMenuStrip";
             this.VMcontextMenuStrip.Size = new System.Drawing.Size(182, 206);
             this.VMcontextMenuStrip.Text = "Menu";
             this.VMcontextMenuStrip.Opening += new System.ComponentModel.CancelEventHandler(this.VMcontextMenuStrip_Opening);
